@@ -5,7 +5,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using DigitalRuby.RainMaker;
 using DG.Tweening;
 public class EndGame : MonoBehaviour {
     public GameObject ContainSettingPanel;

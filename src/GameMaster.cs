@@ -4,7 +4,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Audio;
 using DG.Tweening;
 
 public class GameMaster : MonoBehaviour

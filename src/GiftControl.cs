@@ -6,7 +6,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using DigitalRuby.RainMaker;
 using DG.Tweening;
 public class GiftControl : MonoBehaviour
 {

@@ -479,6 +479,7 @@ reward = true;
     }
     public void PopUpRemoveAds()
     {
+        upgradePopUp.SetActive(true);
     }
 
     void ADS()

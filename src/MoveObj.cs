@@ -10,7 +10,7 @@ public class MoveObj : MonoBehaviour
     void Start()
     {
         Vector2 pos = new Vector2(obj.transform.position.x + sizeBlock, 0);
-        gameobj.DOMove(pos, 2).onComplete.Invoke();
+        gameobj.DOMove(pos, 2).onComplete?.Invoke();
     }
 
 }
