@@ -273,7 +273,7 @@ public static class Scenes
     }
 
     /// <summary>Sets a private [SerializeField] field, as the scene file does.</summary>
-    static void Set(object target, string field, object value)
+    public static void Set(object target, string field, object value)
     {
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
     }

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the Polymer ad SDK (PolyBaseApi and the UPSDK callback fields): a plain ad network.
  * Once started, an interstitial and a rewarded video are ready; showing one prints it, uses it up
- * (the next is loaded a second later) and, on the next frame, calls the callbacks the game
+ * (the next is loaded half a second later) and, on the next frame, calls the callbacks the game
  * registered on UPSDK with the place id: shown and closed for an interstitial, opened, given and
  * closed for a rewarded video, shown for the banner.
  */
@@ -21,7 +21,7 @@ namespace Polymer
 
     public static class PolyBaseApi
     {
-        const float loadTime = 1;
+        const float loadTime = 0.5f;
         static bool started;
         static float interstitialAt, rewardAt;
 
