@@ -46,7 +46,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            Transform t = target is GameObject go ? go.transform : ((Component)target).transform;
+            Transform t = ((GameObject)target).transform;
             while (t.parent != null) t = t.parent;
             t.gameObject.kept = true;
         }
