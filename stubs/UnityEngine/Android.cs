@@ -9,7 +9,7 @@ namespace UnityEngine
     {
         string text;
 
-        public AndroidJavaObject(string className, params object[] args)
+        public AndroidJavaObject(string className)
         {
             text = className;
         }

@@ -149,7 +149,7 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine)
         {
-            Host.StartCoroutine(this, routine);
+            Host.Resume(this, routine);
         }
 
         public static void print(object message)
