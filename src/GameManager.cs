@@ -80,6 +80,7 @@ public class GameManager : MonoBehaviour {
     }
     public void _ReplayButton()
     {
+        ScoreController.Instance.backAndroid = ScoreController.BackAndroid.Nothing;
         Instance.speed = .1f;
         // Loads build index 2, the same number Start saves under checkScene.
         SceneManager.LoadScene(2);
