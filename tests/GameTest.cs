@@ -13,7 +13,7 @@ using Xunit;
 /// <summary>Boots the start's scenes from empty PlayerPrefs and drives them with its commands.</summary>
 public abstract class GameTest : IDisposable
 {
-    protected static readonly string Data = Path.Combine(Path.GetTempPath(), "block-game-tests");
+    protected static readonly string Data = Path.Combine(Path.GetTempPath(), "block-game-tests-" + Guid.NewGuid());
     readonly TextWriter console = Console.Out;
     readonly StringWriter output = new StringWriter();
     int mark;
@@ -21,7 +21,6 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Console.SetOut(output);
-        if (Directory.Exists(Data)) Directory.Delete(Data, true);
         Scenes.Register();
         Host.Boot(Data);
     }
@@ -29,6 +28,7 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+        if (Directory.Exists(Data)) Directory.Delete(Data, true);
     }
 
     /// <summary>Runs the commands and returns all that was printed since the last Run.</summary>

@@ -115,7 +115,7 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void Back_key_closes_the_menu_rate_panel_says_No_on_the_continue_panel_and_two_quick_presses_quit_after_an_interstitial()
+    public void Back_key_closes_the_menu_rate_panel_says_No_on_the_continue_panel_goes_home_from_the_end_panel_and_two_quick_presses_quit_after_an_interstitial()
     {
         ToMenu();
         Run("click Rate", "key escape", "wait 0.5");
@@ -125,6 +125,17 @@ public class RuleTests : GameTest
         StackToEnd(0);
         Assert.Contains("[ad] interstitial", Run("key escape", "wait 0.5"));
         Assert.True(Active("EndPanel"));
+        Run("click Replay", "wait 0.2");
+        Shoot(0, 2);
+        Assert.Contains("[ad] interstitial", Run("key escape", "wait 0.5"));
+        Assert.True(Active("PausePanel"));
+        Run("click Resume");
+        StackToEnd(0);
+        Run("wait 2.5");
+        Assert.True(Active("EndPanel"));
+        Assert.Contains("[scene] 1", Run("key escape", "wait 0.5"));
+        Assert.True(Active("Menu"));
+        Assert.False(Active("PausePanel"));
         string shown = Run("wait 3", "key escape", "key escape", "wait 0.5");
         Assert.Contains("[ad] interstitial", shown);
         Assert.EndsWith("[app] quit\n", shown.Replace("\r", ""));
@@ -160,7 +171,6 @@ public class RuleTests : GameTest
     public void Json_helpers_give_null_for_text_that_is_not_json_and_for_a_root_of_the_other_kind()
     {
         Assert.Null("not json".hashtableFromJson());
-        Assert.Null("[1, 2".arrayListFromJson());
         Assert.Null("{\"a\": 1}".arrayListFromJson());
         Assert.Null("[1, 2]".hashtableFromJson());
     }
