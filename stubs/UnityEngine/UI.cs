@@ -28,7 +28,7 @@ namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
     {
-        public Color color = new Color(1, 1, 1, 1);
+        public Color color = new Color { a = 1 };
     }
 
     public class Image : Graphic
