@@ -77,7 +77,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         UPSDK.UPExitAdDidClickCallback = actionForSdkExitAdDidClick;
         UPSDK.UPExitAdDidClickMoreCallback = actionForSdkExitAdDidClickMore;
         UPSDK.UPExitAdOnExitCallback = actionForSdkExitAdOnExit;
-        UPSDK.UPExitAdOnCancelCallback = actionForSdkExitAdOnExit;
+        UPSDK.UPExitAdOnCancelCallback = actionForSdkExitAdDidOnCancel;
 
         PolyBaseApi.showBannerAdAtBottom(idBanner);
 
@@ -148,6 +148,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
     public void ShowInterSplashScene(EventAds todo)
     {
         isSplash=true;
+        isInterShow = false;
         countUpgrade=-2;
         actionADS = todo;
 
@@ -305,7 +306,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
     {
       
         if(!PolyBaseApi.isInterstitialReady(idInter)) return;
-        if(!isFocus&&isPause) return;
+        if(!isFocus||isPause) return;
        
         if(isADS==false)
         {

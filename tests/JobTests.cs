@@ -20,6 +20,11 @@ public class JobTests : GameTest
         Assert.Contains("[scene] 1", shown);
         Assert.Equal(1, Count(shown, "[ad] interstitial"));
         Assert.True(Active("UpgradePopUp"));
+        // An interstitial on coming to the front while loading leaves the splash's callbacks armed.
+        Host.Boot(Data);
+        Run("wait 1", "pause false", "focus true", "wait 4");
+        Assert.True(Active("UpgradePopUp"));
+        Assert.False(GoogleMobileAdsDemoScript.Instance.ovelayADS.GetComponent<Image>().enabled);
     }
 
     [Fact]
@@ -216,7 +221,9 @@ public class JobTests : GameTest
         Assert.False(overlay.enabled);
         Assert.True(Active("PausePanel"));
         Run("wait 1");
-        Assert.Contains("[ad] interstitial inter1", Run("focus false", "focus true", "wait 1"));
+        Assert.Equal(1, Count(Run("pause true", "focus false", "pause false", "focus true", "wait 1"), "[ad] interstitial inter1"));
+        Run("wait 2");
+        Assert.DoesNotContain("[ad]", Run("focus false", "wait 1"));
     }
 
     [Fact]
