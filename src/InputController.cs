@@ -226,7 +226,6 @@ public class InputController : MonoBehaviour
         int countCellFocus = listCellFocus.Count;
         for (int i = 0; i < listCellFocus.Count; i++)
         {
-            countCellFocus--;
             bool checkYcheck = false;
             int levelFocus = 0;
             Cell cellFocus = null;
@@ -249,6 +248,7 @@ public class InputController : MonoBehaviour
                     }
                 }
             }
+            int countEat = levelFocus;
             float delayTemp = delayEat;
             if (checkYcheck && levelFocus == 1)
             {
@@ -272,10 +272,14 @@ public class InputController : MonoBehaviour
                             .OnComplete(delegate ()
                             {
                                 cellTemp.gameObject.SetActive(false);
-                                if (countCellFocus == 0)
+                                countEat--;
+                                if (countEat == 0)
                                 {
-                                    countCellFocus = -1;
-                                    SetPosCellNew();
+                                    countCellFocus--;
+                                    if (countCellFocus == 0)
+                                    {
+                                        SetPosCellNew();
+                                    }
                                     if (levelFocus == 1)
                                     {
                                         _CongDiem(cellFocus, 1);
@@ -297,13 +301,14 @@ public class InputController : MonoBehaviour
             if (levelFocus == 0)
             {
                 cellFocus.levelCenter = 0;
+                countCellFocus--;
             }
             else
             {
                 EffectCell(cellFocus);
                 BlockWar.transform.DOShakeRotation(0.2f, 2f, 100, 180f, true).OnComplete(delegate ()
                 {
-                    BlockWar.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+                    BlockWar.transform.localRotation = Quaternion.identity;
                     BlockWar.transform.localPosition = new Vector3(0f, BlockWar.transform.localPosition.y, 0f);
                 });
             }

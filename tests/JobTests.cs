@@ -112,6 +112,15 @@ public class JobTests : GameTest
         Assert.Contains("play merge", shown);
         Assert.Contains("play new high score", shown);
         Assert.Equal("+ 16", InputController.Instance.transformEffect.GetChild(0).GetComponent<Text>().text);
+        // The shot 4 eats the 4 on its left and the 16 below that moves up: each then merges on its own side.
+        int[][] columns = { new[] { 2, 16 }, new[] { 128, 4, 16 }, new[] { 64 }, new[] { 2, 8 } };
+        for (int x = 0; x < 4; x++) foreach (int value in columns[x]) Shoot(x + 1, value);
+        Shoot(3, 4, 2.5f);
+        Assert.Equal(new[] { 2 }, Column(1));
+        Assert.Equal(new[] { 128, 32 }, Column(2));
+        Assert.Equal(new[] { 64, 16 }, Column(3));
+        Assert.Equal(new[] { 2 }, Column(4));
+        Assert.Equal("72", TextOf("Score"));
     }
 
     [Fact]

@@ -61,6 +61,8 @@ namespace UnityEngine
             this.z = z;
             this.w = w;
         }
+
+        public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
     }
 
     public struct Rect
