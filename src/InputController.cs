@@ -496,7 +496,7 @@ public class InputController : MonoBehaviour
     {
         GameManager.Instance.speed = 0;
         ScoretextEndGame.text = "" + ScoreController.Instance.Score;
-        Sprite sprite = Resources.Load<Sprite>("CameraScreenshot");
+        Sprite sprite = Screenshot.instance.LoadScreenShot();
         Debug.Log("1");
         anh.sprite = sprite;
         Debug.Log("2");
@@ -551,7 +551,7 @@ public class InputController : MonoBehaviour
     }
     public void NoButton()
     {
-        Sprite sprite = Resources.Load<Sprite>("CameraScreenshot");
+        Sprite sprite = Screenshot.instance.LoadScreenShot();
         Debug.Log("1");
         anh.sprite = sprite;
         Debug.Log("2");

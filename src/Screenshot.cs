@@ -1,9 +1,9 @@
 /*
- * Captures the screen to a PNG under the project's Resources folder and later shows it in a UI
+ * Captures the screen to a PNG in the app's writable data folder and later shows it in a UI
  * Image. TakeScreenshot starts a coroutine that waits for the end of the frame so that UI is
  * drawn. It then reads the full screen into a new texture and writes the encoded bytes to a fixed
- * file name. LoadScreenShot loads that file back through Resources by the same name and wraps it
- * in a sprite. The static instance refers to whichever object ran Awake last.
+ * file name. LoadScreenShot reads that file back into a new texture, wraps it in a sprite, shows
+ * it and hands it back. The static instance refers to whichever object ran Awake last.
  */
 using UnityEngine;
 using System.Collections;
@@ -25,8 +25,8 @@ public class Screenshot : MonoBehaviour
         //Make sure we wait until the end of the render so the screenshot includes all UI and effects
         yield return new WaitForEndOfFrame();
 
-        //create a path to the project dir and generate a filename
-        string path = Application.dataPath + "/Resources/" + "CameraScreenshot" + ".png";
+        //create a path to the app's data dir and generate a filename
+        string path = Application.persistentDataPath + "/" + "CameraScreenshot" + ".png";
 
         //Create a new texture with the width and height of the screen
 
@@ -37,8 +37,9 @@ public class Screenshot : MonoBehaviour
         screenImage.Apply();
         //Encode the texture in PNG format
         byte[] imageBytes = screenImage.EncodeToPNG();
+        Destroy(screenImage);
 
-        //Write the returned byte array to a file in the project folder
+        //Write the returned byte array to a file in the data folder
 
 
         File.WriteAllBytes(path, imageBytes);
@@ -54,11 +55,13 @@ public class Screenshot : MonoBehaviour
     }
 
     //******************************************
-    public void LoadScreenShot()
+    public Sprite LoadScreenShot()
     {
-        Texture2D texture = Resources.Load("CameraScreenshot") as Texture2D;
+        Texture2D texture = new Texture2D(2, 2);
+        texture.LoadImage(File.ReadAllBytes(Application.persistentDataPath + "/" + "CameraScreenshot" + ".png"));
         // The sprite covers the whole texture, pivots at its centre and uses 100 pixels per unit.
         Sprite sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f), 100f);
         screenShot.sprite = sprite;
+        return sprite;
     }
 }

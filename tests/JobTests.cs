@@ -138,7 +138,7 @@ public class JobTests : GameTest
         StackToEnd(5);
         Assert.True(Active("ContinuePanel"));
         Assert.Equal(0, GameManager.Instance.speed);
-        Assert.True(File.Exists(Path.Combine(Data, "Resources", "CameraScreenshot.png")));
+        Assert.True(File.Exists(Path.Combine(Data, "CameraScreenshot.png")));
         Image cooldown = GameObject.Find("Cooldown").GetComponent<Image>();
         float fill = cooldown.fillAmount;
         Run("wait 1");
@@ -159,7 +159,7 @@ public class JobTests : GameTest
         Run("wait 0.5");
         Assert.False(Active("ContinuePanel"));
         Assert.True(Active("EndPanel"));
-        Assert.Equal("CameraScreenshot", GameObject.Find("Board").GetComponent<Image>().sprite.name);
+        Assert.Equal("720x1280", GameObject.Find("Board").GetComponent<Image>().sprite.name);
     }
 
     [Fact]
@@ -274,11 +274,11 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Screenshot_is_saved_as_a_png_under_Resources_and_shown_on_the_end_panel()
+    public void Screenshot_is_saved_as_a_png_in_the_data_folder_and_shown_on_the_end_panel()
     {
         ToEnd();
-        Assert.True(File.Exists(Path.Combine(Data, "Resources", "CameraScreenshot.png")));
-        Assert.Equal("CameraScreenshot", GameObject.Find("Board").GetComponent<Image>().sprite.name);
+        Assert.True(File.Exists(Path.Combine(Data, "CameraScreenshot.png")));
+        Assert.Equal("720x1280", GameObject.Find("Board").GetComponent<Image>().sprite.name);
     }
 
     [Fact]

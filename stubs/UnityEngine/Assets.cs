@@ -1,8 +1,8 @@
 /*
- * Stand-in for the engine's assets and media: Sprite and AudioClip (named placeholders), Texture2D
- * (no renderer, so read pixels stay blank, but EncodeToPNG writes a real PNG), Resources.Load
- * (reads dataPath/Resources/NAME.png back), AudioSource (prints what it would play), Camera,
- * ParticleSystemRenderer and Collision2D.
+ * Stand-in for the engine's assets and media: Sprite and AudioClip (named placeholders; a sprite
+ * of an unnamed texture is named by its size), Texture2D (no renderer, so read pixels stay blank,
+ * but EncodeToPNG writes a real PNG and LoadImage takes the size of one back), AudioSource (prints
+ * what it would play), Camera, ParticleSystemRenderer and Collision2D.
  */
 using System.IO;
 using System.IO.Compression;
@@ -14,7 +14,7 @@ namespace UnityEngine
     {
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
-            return new Sprite { name = texture.name };
+            return new Sprite { name = texture.name ?? texture.width + "x" + texture.height };
         }
     }
 
@@ -31,6 +31,14 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
+        }
+
+        /// <summary>Takes the size from a PNG's header; there is no renderer to draw its pixels.</summary>
+        public bool LoadImage(byte[] data)
+        {
+            width = Int(data, 16);
+            height = Int(data, 20);
+            return true;
         }
 
         /// <summary>There is no renderer to read from: the pixels stay blank.</summary>
@@ -82,28 +90,6 @@ namespace UnityEngine
         static byte[] BigEndian(int value)
         {
             return new[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value };
-        }
-    }
-
-    public static class Resources
-    {
-        /// <summary>dataPath/Resources/PATH.png as a Texture2D, or null when there is none.</summary>
-        public static Object Load(string path)
-        {
-            string file = Path.Combine(Application.dataPath, "Resources", path + ".png");
-            if (!File.Exists(file)) return null;
-            byte[] png = File.ReadAllBytes(file);
-            return new Texture2D(Int(png, 16), Int(png, 20)) { name = path };
-        }
-
-        public static T Load<T>(string path) where T : Object
-        {
-            Texture2D texture = Load(path) as Texture2D;
-            if (texture != null && typeof(T) == typeof(Sprite))
-            {
-                return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(.5f, .5f), 100) as T;
-            }
-            return texture as T;
         }
 
         static int Int(byte[] b, int at)

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the engine's static services: Time, Input, Screen, Application, Debug, PlayerPrefs
- * (kept in a file under dataPath, so they survive a restart) and SceneManager. What a device would
+ * (kept in a file under persistentDataPath, so they survive a restart) and SceneManager. What a device would
  * do, such as opening a URL or quitting, is printed as one line.
  */
 using System.Collections.Generic;
@@ -57,7 +57,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string dataPath { get; internal set; }
+        public static string persistentDataPath { get; internal set; }
 
         public static void Quit()
         {
@@ -88,7 +88,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, int> values = new Dictionary<string, int>();
 
-        static string FilePath { get { return Path.Combine(Application.dataPath, "PlayerPrefs.txt"); } }
+        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
 
         internal static void Load()
         {
