@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class PlayGameController : MonoBehaviour
 {
     public Button TapToPlayButton;
-    bool state;
+    bool state = true;
 
     public void Awake()
     {
@@ -21,10 +21,7 @@ public class PlayGameController : MonoBehaviour
     //user click to exit to quit game
     public void ExitGame()
     {
-        if (Input.GetKey("escape"))
-        {
-            Application.Quit();
-        }
+        Application.Quit();
     }
 
     private void OnCollisionEnter2D(Collision2D targer)

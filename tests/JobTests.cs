@@ -347,7 +347,6 @@ public class JobTests : GameTest
         {
             PlayGameController play = new GameObject("OldPlay").AddComponent<PlayGameController>();
             play.TapToPlayButton = new GameObject("OldTap").AddComponent<Button>();
-            play.TapToPlayButton.gameObject.SetActive(false);
             HomeMenu home = new GameObject("OldHome").AddComponent<HomeMenu>();
             home.ContainSettingPanel = new GameObject("HomeSettings");
             home.ContainSettingPanel.SetActive(false);
@@ -360,7 +359,7 @@ public class JobTests : GameTest
         });
         Assert.Equal(0, Time.timeScale);
         GameObject.Find("OldPlay").GetComponent<PlayGameController>().TapToPlay();
-        Assert.True(Active("OldTap"));
+        Assert.False(Active("OldTap"));
         GameObject.Find("OldHome").GetComponent<HomeMenu>()._Setting();
         Assert.True(Active("HomeSettings"));
         GameObject.Find("OldPause").GetComponent<PauseGameController>()._Setting();
@@ -369,5 +368,7 @@ public class JobTests : GameTest
         string shown = Run("wait 0.1");
         Assert.Contains("[sound] OldPause: one-shot click", shown);
         Assert.Contains("[scene] 3", shown);
+        GameObject.Find("OldPlay").GetComponent<PlayGameController>().ExitGame();
+        Assert.Contains("[app] quit", Run());
     }
 }

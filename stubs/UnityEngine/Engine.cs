@@ -38,11 +38,6 @@ namespace UnityEngine
             return Host.keys.Contains(key);
         }
 
-        public static bool GetKey(string name)
-        {
-            return System.Enum.TryParse(name, true, out KeyCode key) && GetKeyDown(key);
-        }
-
         public static Touch GetTouch(int index)
         {
             return touch;
