@@ -1,7 +1,7 @@
 /*
  * Stand-in for the engine's static services: Time, Input, Screen, Application, Debug, PlayerPrefs
- * (kept in a file under persistentDataPath, so they survive a restart) and SceneManager. What a device would
- * do, such as opening a URL or quitting, is printed as one line.
+ * (kept in a file under persistentDataPath, so they survive a restart) and SceneManager. What a
+ * device would do, such as opening a URL or quitting, is printed as one line.
  */
 using System.Collections.Generic;
 using System.IO;

@@ -10,7 +10,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector3 localPosition;
-        public Quaternion localRotation = new Quaternion(0, 0, 0, 1);
+        public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
