@@ -228,12 +228,10 @@ public class InputController : MonoBehaviour
         {
             bool checkYcheck = false;
             int levelFocus = 0;
-            Cell cellFocus = null;
-            cellFocus = listCellFocus[i];
+            Cell cellFocus = listCellFocus[i];
             for (int j = 0; j < listCell.Count; j++)
             {
-                Cell cellTemp = null;
-                cellTemp = listCell[j];
+                Cell cellTemp = listCell[j];
                 int xCheck = cellFocus.posX - cellTemp.posX;
                 int yCheck = cellFocus.posY - cellTemp.posY;
                 if ((Mathf.Abs(xCheck) == 1 && yCheck == 0) || (Mathf.Abs(yCheck) == 1 && xCheck == 0))
@@ -256,8 +254,7 @@ public class InputController : MonoBehaviour
             }
             for (int j = 0; j < listCell.Count; j++)
             {
-                Cell cellTemp = null;
-                cellTemp = listCell[j];
+                Cell cellTemp = listCell[j];
                 int xCheck = cellFocus.posX - cellTemp.posX;
                 int yCheck = cellFocus.posY - cellTemp.posY;
                 if ((Mathf.Abs(xCheck) == 1 && yCheck == 0) || (Mathf.Abs(yCheck) == 1 && xCheck == 0))
@@ -367,9 +364,7 @@ public class InputController : MonoBehaviour
                         listCell[i].levelCenter++;
                         listCell[i].isMove = false;
                         float posY = transWall[listCell[i].posX].localPosition.y - listCell[i].posY * sizeCell;
-                        Transform trans = null;
-                        trans = listCell[i].transform;
-                        trans.DOLocalMoveY(posY, delayEat).SetEase(Ease.Linear).OnComplete(delegate ()
+                        listCell[i].transform.DOLocalMoveY(posY, delayEat).SetEase(Ease.Linear).OnComplete(delegate ()
                         {
                             count1--;
                             _pushUp();
@@ -509,7 +504,7 @@ public class InputController : MonoBehaviour
 
     public void SetDiem(Cell cell)
     {
-        ScoreController.Instance.Score += cell.GetComponent<Cell>().idCell;
+        ScoreController.Instance.Score += cell.idCell;
         if (ScoreController.Instance.Score >= ScoreController.Instance.GetHightScore())
         {
             AudioControl.Instance.SetAudioEffect(AudioControl.Instance.new_highscore, 1);
@@ -608,7 +603,7 @@ public class InputController : MonoBehaviour
         }
         transform.DOMoveX(0, 0.1f).OnComplete(delegate ()
         {
-            YesOrNoPanel.gameObject.SetActive(false);
+            YesOrNoPanel.SetActive(false);
             listCell.Clear();
             for (int i = 0; i < blockCell.childCount; i++)
             {

@@ -72,8 +72,6 @@ namespace UnityEngine
 
         public Transform transform { get; private set; }
 
-        public GameObject gameObject { get { return this; } }
-
         public bool activeSelf { get { return active; } }
 
         internal bool activeInHierarchy
