@@ -28,9 +28,8 @@ public class GiftControl : MonoBehaviour
     {
         t.DOShakeRotation(1,20,50,90,true).OnComplete(delegate ()
         {
-            // Quaternion (0,0,0,1) is the identity, which clears any tilt the shake left before
-            // the loop starts.
-            t.transform.localRotation = new Quaternion(0, 0, 0, 1);
+            // The identity rotation clears any tilt the shake left before the loop starts.
+            t.localRotation = Quaternion.identity;
             AimationGift(t);
         });
     }
@@ -54,21 +53,21 @@ public class GiftControl : MonoBehaviour
             {
 
             });
-            Vector3 tmove = new Vector3(t.transform.localPosition.x, t.transform.localPosition.y+30, 0);
-            t.transform.DOLocalMove(tmove, .2f).OnComplete(delegate ()
+            Vector3 tmove = new Vector3(t.localPosition.x, t.localPosition.y+30, 0);
+            t.DOLocalMove(tmove, .2f).OnComplete(delegate ()
             {
-                t.transform.DOScale(new Vector3(1, 1, 1), .1f).OnComplete(delegate ()
+                t.DOScale(Vector3.one, .1f).OnComplete(delegate ()
                 {
                 });
-                Vector3 tmove2 = new Vector3(t.transform.localPosition.x, t.transform.localPosition.y-30, 0);
-                t.transform.DOLocalMove(tmove2, .1f).OnComplete(delegate ()
+                Vector3 tmove2 = new Vector3(t.localPosition.x, t.localPosition.y-30, 0);
+                t.DOLocalMove(tmove2, .1f).OnComplete(delegate ()
                 {
 
-                    t.transform.DOJump(t.transform.position, 1, 1, 1,false).SetEase(Ease.Linear).OnComplete(delegate ()
+                    t.DOJump(t.position, 1, 1, 1,false).SetEase(Ease.Linear).OnComplete(delegate ()
                     {
-                        t.transform.DOShakeRotation(0.2f, 3, 10, 90, true).OnComplete(delegate ()
+                        t.DOShakeRotation(0.2f, 3, 10, 90, true).OnComplete(delegate ()
                         {
-                            t.transform.localRotation = new Quaternion(0, 0, 0, 1);
+                            t.localRotation = Quaternion.identity;
                             AimationGift(t);
 
                         });

@@ -21,14 +21,13 @@ public class TestRotationSetting : MonoBehaviour
     state = !state;
         if(state == false)
         {
-            // Quaternion (0,0,-1,0) is a 180 degree turn about Z, and (0,0,0,1) is the identity
-            // rotation.
+            // Quaternion (0,0,-1,0) is a 180 degree turn about Z.
             btn.transform.DORotateQuaternion(new Quaternion(0, 0, -1, 0), 1).OnComplete(() => { isclick = true; });
             panelsetting.SetActive(true);
         }    else
         {
             panelsetting.SetActive(false);
-            btn.transform.DORotateQuaternion(new Quaternion(0, 0, 0, 1), 1).OnComplete(() => { isclick = true; });
+            btn.transform.DORotateQuaternion(Quaternion.identity, 1).OnComplete(() => { isclick = true; });
 
         }
     }
