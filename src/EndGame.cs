@@ -52,7 +52,7 @@ public class EndGame : MonoBehaviour {
             // UnPause where it left off.
             AudioControl.Instance.audioBG.Pause();
         }
-        music.GetComponent<Image>().sprite = musicSprite[PlayerPrefs.GetInt(ScoreController.Instance.music)];
+        music.sprite = musicSprite[PlayerPrefs.GetInt(ScoreController.Instance.music)];
             
     }
     public void BtSound()
@@ -66,7 +66,7 @@ public class EndGame : MonoBehaviour {
         {
             PlayerPrefs.SetInt(ScoreController.Instance.sound, 0);
         }
-        sound.GetComponent<Image>().sprite = soundSprite[PlayerPrefs.GetInt(ScoreController.Instance.sound)];
+        sound.sprite = soundSprite[PlayerPrefs.GetInt(ScoreController.Instance.sound)];
 
     }
 

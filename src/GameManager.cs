@@ -107,7 +107,7 @@ public class GameManager : MonoBehaviour {
             PlayerPrefs.SetInt(ScoreController.Instance.music, 0);
             AudioControl.Instance.audioBG.Pause();
         }
-        music.GetComponent<Image>().sprite = musicSprite[PlayerPrefs.GetInt(ScoreController.Instance.music)];
+        music.sprite = musicSprite[PlayerPrefs.GetInt(ScoreController.Instance.music)];
 
     }
     public void BtSound()
@@ -121,7 +121,7 @@ public class GameManager : MonoBehaviour {
         {
             PlayerPrefs.SetInt(ScoreController.Instance.sound, 0);
         }
-        sound.GetComponent<Image>().sprite = soundSprite[PlayerPrefs.GetInt(ScoreController.Instance.sound)];
+        sound.sprite = soundSprite[PlayerPrefs.GetInt(ScoreController.Instance.sound)];
 
     }
     public void _ButtonEnterTriger()

@@ -117,7 +117,7 @@ public class StartGameController : MonoBehaviour
             AudioControl.Instance.audioBG.Pause();
  
         }
-        music.GetComponent<Image>().sprite = musicSprite[PlayerPrefs.GetInt(ScoreController.Instance.music)];
+        music.sprite = musicSprite[PlayerPrefs.GetInt(ScoreController.Instance.music)];
     }
 
     public void BtSound()
@@ -131,6 +131,6 @@ public class StartGameController : MonoBehaviour
             PlayerPrefs.SetInt(ScoreController.Instance.sound, 0);
            
         }
-        sound.GetComponent<Image>().sprite = soundSprite[PlayerPrefs.GetInt(ScoreController.Instance.sound)];
+        sound.sprite = soundSprite[PlayerPrefs.GetInt(ScoreController.Instance.sound)];
     }
 }
